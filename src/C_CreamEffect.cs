@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows sprite 0 when reset or when the effect is off, and sprite 1 when it is on, so the array
 /// needs at least two entries.
 /// </summary>
-public class С_CreamEffect : C_InstrumentEffect{
+public class C_CreamEffect : C_InstrumentEffect{
 
 	[SerializeField]
 	private SpriteRenderer mh_objThisSprRend;

@@ -14,7 +14,7 @@ public class C_Enums : UnityEngine.MonoBehaviour {
         Play,
         Back,
         NoAds,
-        Yovo,
+        Dradetec,
         Rate,
         Exit,
         AcceptStory,

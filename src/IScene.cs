@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a scene; nothing calls through it.
+/// </summary>
+public interface IScene
+{
+}
