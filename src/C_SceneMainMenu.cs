@@ -42,6 +42,7 @@ public class C_SceneMainMenu : C_Scene
 
         //Start Components
         mc_ScrollSky.f_StartLevel();
+        mc_DoorHospital.f_StartDoor();
         mc_AmbulanceVehicle.f_Start();
         mc_BrushesAnimation.f_Start();
         mc_GrassAnimation.f_Start();
@@ -65,6 +66,7 @@ public class C_SceneMainMenu : C_Scene
         m_moveButtons = null;
 
         mc_ScrollSky.f_ResetLevel();
+        mc_DoorHospital.f_ResetDoor();
         mc_AmbulanceVehicle.f_Reset();
         mc_BrushesAnimation.f_Reset();
         mc_GrassAnimation.f_Reset();

@@ -133,6 +133,7 @@ namespace UnityEngine
     /// </summary>
     public class Animator : Behaviour
     {
+        /// <summary>Raised on every trigger set, so that the host can print it.</summary>
         public static event Action<Animator, string> Changed;
         public Dictionary<string, string> m_events = new Dictionary<string, string>();
         public List<string> m_triggers = new List<string>();
@@ -141,7 +142,7 @@ namespace UnityEngine
         public bool m_playing;
 
         public void Play(string stateName) { m_state = stateName; m_playing = true; Raise(stateName); }
-        public void SetTrigger(string name) { m_triggers.Add(name); Raise(name); }
+        public void SetTrigger(string name) { m_triggers.Add(name); if (Changed != null) Changed(this, name); Raise(name); }
         public void SetBool(string name, bool value) { m_bools[name] = value; Raise(name + "=" + value); }
         public bool GetBool(string name) { bool v; return m_bools.TryGetValue(name, out v) && v; }
         public void StopPlayback() { m_playing = false; }
@@ -149,7 +150,6 @@ namespace UnityEngine
 
         void Raise(string what)
         {
-            if (Changed != null) Changed(this, what);
             string message;
             if (m_events.TryGetValue(what, out message)) gameObject.SendMessage(message);
         }
