@@ -161,7 +161,7 @@ public class C_ExampleScene
             parts[i] = f_Add<C_XRayBonePart>("BonePart_" + i, mc_XRay.transform, -0.4f + 0.4f * i, 0.3f);
             f_Set(parts[i], "mc_UIXRays", mc_XRay, "mh_objThisCollider", f_Box(parts[i].gameObject, 0.2f, 0.2f),
                 "mh_objThisSprRend", parts[i].gameObject.AddComponent<SpriteRenderer>(), "m_bonePartNumber", i);
-            fragments[i] = f_Add<C_XRayFragment>("Fragment_" + i, mc_XRay.transform, -0.4f + 0.4f * i, -0.4f, -0.1f);
+            fragments[i] = f_Add<C_XRayFragment>("Fragment_" + i, f_Obj("FragmentSpot_" + i, mc_XRay.transform, -0.4f + 0.4f * i, -0.4f, -0.1f).transform, 0, 0);
             f_Set(fragments[i], "mh_objThisSprRend", fragments[i].gameObject.AddComponent<SpriteRenderer>(), "mh_objThisTransf", fragments[i].transform,
                 "mh_objThisCollider", f_Box(fragments[i].gameObject, 0.2f, 0.2f), "mm_fragmentSprites", fragmentSprites);
         }

@@ -47,3 +47,30 @@ public static class C_Play
         return host.mc_Scene.mc_UIPanel.f_GetElement(element);
     }
 }
+
+public static class C_Files
+{
+    /// <summary>Plays a committed command file from example/ through a fresh host.</summary>
+    public static C_ExampleHost f_Play(string file)
+    {
+        string dir = System.AppContext.BaseDirectory;
+        while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "example", file))) dir = System.IO.Path.GetDirectoryName(dir);
+        C_ExampleHost host = new C_ExampleHost();
+        host.f_Play(new System.IO.StreamReader(System.IO.Path.Combine(dir, "example", file)));
+        Assert.DoesNotContain(host.ml_lines, l => l.StartsWith("error") || l.StartsWith("log: error"));
+        return host;
+    }
+
+    /// <summary>The animal is counted as cured, play is back in the waiting room, and its chair has a new patient.</summary>
+    public static void f_AssertCured(C_ExampleHost host, C_Enums.Animal animal, int chair)
+    {
+        Assert.Contains("sound: Happy" + (animal == C_Enums.Animal.Pinguin ? "Penguin" : animal.ToString()), host.ml_lines);
+        Assert.Equal(new[] { (int)animal }, host.f_Scenes().f_GetCuredAnimals());
+        Assert.Equal(C_Enums.SceneType.WaitingRoom, host.f_Scenes().f_GetCurrentMainScene());
+        int[] seated = host.f_Scenes().f_GetAnimalsOnChairs().Values.ToArray();
+        Assert.NotEqual((int)animal, seated[chair]);
+        Assert.Equal(3, seated.Distinct().Count());
+        Assert.True(host.mc_Scene.mmc_WaitingAnimals[seated[chair]].gameObject.activeInHierarchy);
+        Assert.False(host.mc_Scene.mmc_WaitingAnimals[(int)animal].gameObject.activeInHierarchy);
+    }
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using Xunit;
+
+public class C_OfficeTests
+{
+    [Fact]
+    public void Penguin_IsCuredInSixSteps_AndItsChairGetsANewPatient()
+    {
+        C_ExampleHost host = C_Files.f_Play("penguin.txt");
+        Assert.Contains("sound: FanPickUp", host.ml_lines);
+        Assert.Contains("sound: NasalSprayUse", host.ml_lines);
+        Assert.Contains("particles: NasalSprayDrops", host.ml_lines);
+        Assert.Equal(6, C_Play.f_Count(host, "sound: TabletCheck"));
+        C_Files.f_AssertCured(host, C_Enums.Animal.Pinguin, 1);
+    }
+
+    [Fact]
+    public void Lion_IsCuredInSixSteps_AndItsChairGetsANewPatient()
+    {
+        C_ExampleHost host = C_Files.f_Play("lion.txt");
+        Assert.Contains("sound: SprayUse", host.ml_lines);
+        Assert.Contains("particles: SprayDrops", host.ml_lines);
+        Assert.Equal(4, C_Play.f_Count(host, "sound: Microbe"));
+        Assert.Equal(3, C_Play.f_Count(host, "sound: BoneFragmentPutDown"));
+        Assert.Equal(6, C_Play.f_Count(host, "sound: TabletCheck"));
+        C_Files.f_AssertCured(host, C_Enums.Animal.Lion, 0);
+    }
+
+    [Fact]
+    public void WrongInventorySlot_ShakesTheRightOne_AndChangesNothing()
+    {
+        C_ExampleHost host = C_Play.f_ToOffice(C_Enums.Animal.Pinguin);
+        C_UIInventory inventory = (C_UIInventory)C_Play.f_Element(host, C_Enums.UIElement.Inventory);
+        host.f_Tap("InventorySlot_1");
+        host.f_Wait(0.1f);
+        Assert.Contains("sound: WrongInventorySlot", host.ml_lines);
+        Assert.NotEqual(0f, ((Transform)C_ExampleObjects.f_Get(inventory.f_GetSlot(0), "mh_objItemTransform")).localPosition.x);
+        host.f_Wait(1);
+        Assert.DoesNotContain("sound: InventorySlotClick", host.ml_lines);
+        Assert.Equal(0, host.f_Scenes().f_GetCurrentAnimalObject().f_GetCurrentInstrumentStep());
+        Assert.True(inventory.f_GetSlot(1).f_GetSlotCollider().enabled);
+    }
+
+    [Fact]
+    public void ToolDroppedWhereItIsNotAccepted_FliesBack_AndCanBePickedAgain()
+    {
+        C_ExampleHost host = C_Play.f_ToOffice(C_Enums.Animal.Pinguin);
+        host.f_Tap("InventorySlot_0");
+        host.f_Wait(1);
+        host.f_Drag("Fan", "PinguinNose", 0.5f);
+        host.f_Wait(1);
+        Transform fan = GameObject.Find("Fan").transform;
+        Assert.Equal(Vector3.zero, fan.localPosition);
+        Assert.True(fan.GetComponent<Collider2D>().enabled);
+        Assert.Equal(0f, ((C_UIProgressBar)C_Play.f_Element(host, C_Enums.UIElement.ProgressBar)).f_GetCurrentValue());
+        host.f_Drag("Fan", "PinguinWound_0", 1.2f);
+        Assert.Equal(2, C_Play.f_Count(host, "sound: FanPickUp"));
+        Assert.Equal(0.5f, ((C_UIProgressBar)C_Play.f_Element(host, C_Enums.UIElement.ProgressBar)).f_GetCurrentValue());
+    }
+}
