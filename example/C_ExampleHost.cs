@@ -146,7 +146,7 @@ public class C_ExampleHost
             progress, tasks, scenes.f_GetCuredAnimals().Count, chairs);
     }
 
-    /// <summary>One command: tap NAME | drag FROM TO [SECONDS] | wait SECONDS. Blank lines and # comments do nothing.</summary>
+    /// <summary>One command: tap NAME | drag FROM TO [SECONDS] | wait SECONDS | seed N. Blank lines and # comments do nothing.</summary>
     public void f_Command(string line)
     {
         string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -157,6 +157,7 @@ public class C_ExampleHost
             case "tap": f_Tap(w[1]); break;
             case "drag": f_Drag(w[1], w[2], w.Length > 3 ? float.Parse(w[3], CultureInfo.InvariantCulture) : 0f); break;
             case "wait": f_Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
+            case "seed": UnityEngine.Random.InitState(int.Parse(w[1], CultureInfo.InvariantCulture)); break;
             default: throw new ArgumentException("unknown command: " + w[0]);
         }
         f_Print(f_Status());

@@ -58,3 +58,36 @@ public class C_OfficeTests
         Assert.Equal(0.5f, ((C_UIProgressBar)C_Play.f_Element(host, C_Enums.UIElement.ProgressBar)).f_GetCurrentValue());
     }
 }
+
+public class C_OfficeMoreTests
+{
+    [Fact]
+    public void Hippo_IsCuredInSixSteps_WithItsToolsSoundsAndParticles()
+    {
+        C_ExampleHost host = C_Files.f_Play("hippo.txt");
+        Assert.Contains("sound: ThermometerSmileAngry", host.ml_lines);
+        Assert.Contains("sound: MixtureDrop", host.ml_lines);
+        Assert.Contains("particles: SprayDrops", host.ml_lines);
+        Assert.Contains("animator: MixtureAnimator close", host.ml_lines);
+        C_Files.f_AssertCured(host, C_Enums.Animal.Hippo, 2);
+    }
+
+    [Fact]
+    public void Giraffe_IsCuredInSixSteps_WithTheSyringeSound()
+    {
+        C_ExampleHost host = C_Files.f_Play("giraffe.txt");
+        Assert.Equal(3, C_Play.f_Count(host, "sound: SyringeUse"));
+        Assert.Contains("sound: SplintPutOn", host.ml_lines);
+        C_Files.f_AssertCured(host, C_Enums.Animal.Giraffe, 1);
+    }
+
+    [Fact]
+    public void Crocodile_IsCuredInSixSteps_WithTweezersSyringeAndSpraySounds()
+    {
+        C_ExampleHost host = C_Files.f_Play("crocodile.txt");
+        Assert.Equal(4, C_Play.f_Count(host, "sound: TweezersUse"));
+        Assert.Equal(4, C_Play.f_Count(host, "sound: SyringeUse"));
+        Assert.Equal(4, C_Play.f_Count(host, "sound: SprayUse"));
+        C_Files.f_AssertCured(host, C_Enums.Animal.Crocodile, 2);
+    }
+}
