@@ -340,6 +340,12 @@ public class C_ExampleScene
         }
         return f_Set(scene, "mc_ScrollBg", f_Scroll("HillsScroll", root), "mc_StarsContainer", f_Set(f_Add<C_StarsContainer>("Stars", root, 0, 0), "mmc_NightStars", stars),
             "mc_SkyDayNight", f_Fill(f_Set(f_Add<C_SkyDayNight>("Sky", root, 0, 0, 4.5f), "m_changeSpeed", 0.5f)),
-            "mc_NightMoon", f_Fill(f_Add<C_NightMoon>("Moon", root, 1.2f, 0.5f, 4)), "m_cutSceneTimer", 12f);
+            "mc_NightMoon", f_Moon(root), "m_cutSceneTimer", 12f);
+    }
+
+    static C_NightMoon f_Moon(Transform root)
+    {
+        C_NightMoon moon = f_Add<C_NightMoon>("Moon", root, 1.2f, 0.5f, 4);
+        return f_Set(moon, "mh_objThisAnimator", moon.gameObject.AddComponent<Animator>());
     }
 }
