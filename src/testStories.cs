@@ -10,7 +10,7 @@ public class testStories : MonoBehaviour
     [SerializeField] private testStoriesTimer mc_timer;
     private System.Collections.IEnumerator m_storyLength;
 
-    private void OnAwake()
+    private void Awake()
     {
         foreach(C_Story story in mmc_stories)
         {
@@ -84,10 +84,10 @@ public class testStories : MonoBehaviour
             default:
                 break;
         }
-        // Passing index + 1 back to the one-based f_StartStory plays the next story, e.g. index 0
-        // after 13 seconds starts story 2. Past the last case the default waits nothing and the
-        // next call indexes past the array.
-        f_StartStory(storyID + 1);
+        // f_StartStory is one-based, so the next story after index storyID is storyID + 2, e.g.
+        // index 0 after 13 seconds starts story 2. Past the last case the default waits nothing
+        // and the next call indexes past the array.
+        f_StartStory(storyID + 2);
 
         mc_timer.f_StartTimer();
     }
