@@ -56,6 +56,7 @@ public class C_Core : MonoBehaviour {
 	public void AdsHide(){
 		mh_objButtonAdsDisable.SetActive (false);
 		m_isAdsHide = true;
+		mc_UIPanel.f_SetAdsState (true);
         YManager.BannerHide();
 	}
 
