@@ -116,7 +116,6 @@ public static class C_ExampleObjects
         if (type == typeof(GameObject[])) return new GameObject[] { f_Obj(name + "_0", c.transform, 0, 0), f_Obj(name + "_1", c.transform, 0, 0), f_Obj(name + "_2", c.transform, 0, 0) };
         if (type == typeof(SpriteRenderer[])) return new SpriteRenderer[] { f_Add<SpriteRenderer>(name + "_0", c.transform, 0, 0), f_Add<SpriteRenderer>(name + "_1", c.transform, 0, 0) };
         if (type == typeof(Transform[])) return new Transform[] { f_Obj(name + "_0", c.transform, 0, 0).transform };
-        if (type == typeof(AudioSource[])) return new AudioSource[0];
         return null;
     }
 }

@@ -123,7 +123,7 @@ public class C_ExampleScene
         f_Set(accept, "mh_objThis", f_Obj("AcceptStoryGraphic", accept.transform, 0, 0));
         f_Set(story, "m_AnimationScale", f_Curve(0, 0, 1, 1), "mmc_Stories", stories, "mmh_objThisColliders", new Collider2D[] { accept.f_GetCollider() });
         buttons.Add(accept);
-        mh_noAds = buttons[4].gameObject;
+        mh_noAds = buttons.Find(b => b.f_GetButtonType() == C_Enums.Button.NoAds).gameObject;
 
         C_UITablet tablet = f_Element<C_UITablet>(C_Enums.UIElement.Tablet, f_Anchor("Tablet", 1.45f, 0.3f), 2.6f, 0.3f);
         C_UITabletTask[] tasks = new C_UITabletTask[6];

@@ -130,7 +130,6 @@ namespace UnityEngine
             float s = Mathf.Sin(h);
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(h));
         }
-        public Vector3 eulerAngles { get { return new Vector3(0, 0, 2f * (float)Math.Atan2(z, w) * 180f / Mathf.PI); } }
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {

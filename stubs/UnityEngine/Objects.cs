@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool m_destroyed;
         string m_name;
 
-        public int GetInstanceID() { return m_id; }
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
 
@@ -264,7 +263,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_parent;
         internal readonly List<Transform> m_children = new List<Transform>();
@@ -273,9 +272,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-        public int childCount { get { return m_children.Count; } }
         public Transform GetChild(int i) { return m_children[i]; }
-        public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {

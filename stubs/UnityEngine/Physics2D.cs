@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public abstract class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         public Vector2 offset;
         public abstract Bounds bounds { get; }
         internal bool Live { get { return this && enabled && gameObject.activeInHierarchy; } }
