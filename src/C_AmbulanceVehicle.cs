@@ -21,8 +21,11 @@ public class C_AmbulanceVehicle : MonoBehaviour
     }
     public void f_Reset()
     {
-        // Clearing the handle lets f_MoveAmbulance start a fresh trip; the running coroutine is
-        // not stopped here.
+        // The running trip is stopped and its handle cleared, so f_MoveAmbulance starts a fresh trip.
+        if (m_move != null)
+        {
+            StopCoroutine(m_move);
+        }
         m_move = null;
         mh_ThisTransform.localPosition = mmh_EdgePoints[0].localPosition;
         mh_ThisTransform.localRotation = Quaternion.identity;

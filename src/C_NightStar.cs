@@ -18,6 +18,14 @@ public class C_NightStar : MonoBehaviour
     }
     public void f_Reset()
     {
+        if (m_animateStar != null)
+        {
+            StopCoroutine(m_animateStar);
+        }
+        if (m_showStar != null)
+        {
+            StopCoroutine(m_showStar);
+        }
         m_animateStar = null;
         m_showStar = null;
         // Reset leaves the star fully transparent at normal size; nothing restarts the pulse until

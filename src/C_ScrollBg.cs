@@ -81,9 +81,16 @@ public class C_ScrollBg : MonoBehaviour
             switch (m_movingDirection)
             {
                 case -1:
-                    // Backward scroll jumps to -tile size whenever x is at least 0, whatever the
-                    // scroll direction.
-                    if (mh_objBgTrans.position.x >= 0)
+                    // A right background scrolling backward moves left and jumps back to tile size
+                    // at 0; any other jumps to -tile size whenever x is at least 0.
+                    if (m_scrollDirection == Vector3.right)
+                    {
+                        if (mh_objBgTrans.position.x <= 0)
+                        {
+                            mh_objBgTrans.position = new Vector3(m_tileSize, mh_objBgTrans.position.y, mh_objBgTrans.position.z);
+                        }
+                    }
+                    else if (mh_objBgTrans.position.x >= 0)
                     {
                         mh_objBgTrans.position = new Vector3(-m_tileSize, mh_objBgTrans.position.y, mh_objBgTrans.position.z);
                     }
@@ -121,7 +128,14 @@ public class C_ScrollBg : MonoBehaviour
             switch (m_movingDirection)
             {
                 case -1:
-                    if (mh_objBgTrans.localPosition.x >= 0)
+                    if (m_scrollDirection == Vector3.right)
+                    {
+                        if (mh_objBgTrans.localPosition.x <= 0)
+                        {
+                            mh_objBgTrans.localPosition = new Vector3(m_tileSize, mh_objBgTrans.localPosition.y, mh_objBgTrans.localPosition.z);
+                        }
+                    }
+                    else if (mh_objBgTrans.localPosition.x >= 0)
                     {
                         mh_objBgTrans.localPosition = new Vector3(-m_tileSize, mh_objBgTrans.localPosition.y, mh_objBgTrans.localPosition.z);
                     }

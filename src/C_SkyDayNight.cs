@@ -18,8 +18,11 @@ public class C_SkyDayNight : MonoBehaviour
     }
     public void f_Reset()
     {
-        // Clearing the handle does not stop a running fade; a fade still running keeps writing
-        // colors after this reset.
+        // A running fade is stopped, so it cannot overwrite the reset colors.
+        if (m_changeSky != null)
+        {
+            StopCoroutine(m_changeSky);
+        }
         m_changeSky = null;
         mh_SkyDay.color = new Color(1, 1, 1, 1);
         mh_SkyNight.color = new Color(1, 1, 1, 0);

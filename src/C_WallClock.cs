@@ -20,6 +20,12 @@ public class C_WallClock : MonoBehaviour
     {
         // m_hour is only set here; the loop counts hours in its own variable.
         m_hour = 1;
+        // The running cycle is stopped and dropped, so f_Start begins a fresh one.
+        if (m_clock != null)
+        {
+            StopCoroutine(m_clock);
+        }
+        m_clock = null;
         mh_ArrowHourTransf.localRotation = Quaternion.identity;
         mh_ArrowMinuteTransf.localRotation = Quaternion.identity;
     }

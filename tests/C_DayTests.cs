@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class C_DayTests
@@ -27,5 +28,17 @@ public class C_DayTests
         Assert.Equal(1, third.Substring(third.IndexOf("chairs=")).Count(c => c == '-'));
         string fourth = host.ml_lines.First(l => l.StartsWith("status: scene=WaitingRoom") && l.Contains("cured=4"));
         Assert.Equal(2, fourth.Substring(fourth.IndexOf("chairs=")).Count(c => c == '-'));
+    }
+
+    [Fact]
+    public void ReloadedNight_StartsAgainFromADaySky_WithoutTheOldFades()
+    {
+        C_ExampleHost host = C_Play.f_Start();
+        host.f_Scenes().f_ChangeScene(C_Enums.SceneType.DayNight);
+        host.f_Wait(3.5f);
+        host.f_Scenes().f_GetScene(C_Enums.SceneType.DayNight).f_LoadScene();
+        host.f_Wait(1);
+        Assert.Equal(0f, ((SpriteRenderer)C_ExampleObjects.f_Get(GameObject.Find("Sky").GetComponent<C_SkyDayNight>(), "mh_SkyNight")).color.a);
+        Assert.Equal(0f, ((SpriteRenderer)C_ExampleObjects.f_Get(GameObject.Find("Star_0").GetComponent<C_NightStar>(), "mh_objThisSprRend")).color.a);
     }
 }

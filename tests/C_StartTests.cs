@@ -89,6 +89,23 @@ public class C_StartTests
     }
 
     [Fact]
+    public void ReloadedMenuAndWaitingRoom_RestartTheAmbulanceAndTheClock_WithoutTheOldRuns()
+    {
+        C_ExampleHost host = C_Play.f_ToWaitingRoom();
+        host.f_Wait(3);
+        host.f_Scenes().f_GetScene(C_Enums.SceneType.WaitingRoom).f_LoadScene();
+        host.f_Wait(1);
+        Quaternion hour = ((Transform)C_ExampleObjects.f_Get(GameObject.Find("WallClock").GetComponent<C_WallClock>(), "mh_ArrowHourTransf")).localRotation;
+        Assert.InRange(2 * System.Math.Asin(System.Math.Abs(hour.z)) * 180 / System.Math.PI, 5, 7);
+
+        host.f_Scenes().f_ChangeScene(C_Enums.SceneType.MainMenu);
+        host.f_Wait(3);
+        host.f_Scenes().f_GetScene(C_Enums.SceneType.MainMenu).f_LoadScene();
+        host.f_Wait(0.5f);
+        Assert.Equal(GameObject.Find("AmbulanceEdge_0").transform.localPosition, GameObject.Find("Ambulance").transform.localPosition);
+    }
+
+    [Fact]
     public void Rate_Dradetec_AndExit_CallTheStoreTheSiteAndExit()
     {
         C_ExampleHost host = C_Play.f_Start();
