@@ -42,11 +42,15 @@ public class C_BodyGiraffe : MonoBehaviour
     }
 
     /// <summary>
-    /// Call this before reusing the body. It clears both coroutine handles, hides the splint and
-    /// x-ray views, and allocates six step flags (indices 0 to 5).
+    /// Call this before reusing the body. It stops the x-ray coroutine, clears both coroutine
+    /// handles, hides the splint and x-ray views, and allocates six step flags (indices 0 to 5).
     /// </summary>
     public void f_ResetBody()
     {
+        if (m_xrays != null)
+        {
+            StopCoroutine(m_xrays);
+        }
         m_xrays = null;
         m_smile = null;
         f_SetXRaysState(false);
@@ -140,8 +144,7 @@ public class C_BodyGiraffe : MonoBehaviour
 
     /// <summary>
     /// On release, applies the x-ray once and parks the tool at its hide point. While held, the
-    /// counter grows by deltaTime / m_xraysTimer against m_xraysTimer. With a timer of 2 it gains
-    /// 0.5 per second and reaches 2 after 4 s.
+    /// counter grows by deltaTime against m_xraysTimer. With a timer of 2 it reaches 2 after 2 s.
     /// </summary>
     public void f_XRays(bool isReleased, C_Instrument xrays)
     {
@@ -158,7 +161,7 @@ public class C_BodyGiraffe : MonoBehaviour
         {
             if (m_holdXRays < m_xraysTimer)
             {
-                m_holdXRays += Time.deltaTime * 1f / m_xraysTimer;
+                m_holdXRays += Time.deltaTime;
             }
             else
             {
@@ -179,6 +182,7 @@ public class C_BodyGiraffe : MonoBehaviour
     private void f_SetXRaysState(bool state, C_Instrument xrays = null)
     {
         mh_objXRaysBody.SetActive(state);
+        m_xraysState = state;
 
         if (state)
         {
@@ -237,7 +241,7 @@ public class C_BodyGiraffe : MonoBehaviour
         {
             if (m_holdSplint < m_splintTimer)
             {
-                m_holdSplint += Time.deltaTime * 1f / m_splintTimer;
+                m_holdSplint += Time.deltaTime;
             }
             else
             {

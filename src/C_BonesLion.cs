@@ -92,8 +92,8 @@ public class C_BonesLion : MonoBehaviour
 
     /// <summary>
     /// On release, it clears the bones state, hides the tool, moves the x-ray panel in and moves
-    /// the inventory to the current step. While held, the counter gains deltaTime / m_bonesTimer
-    /// per frame until it reaches m_bonesTimer.
+    /// the inventory to the current step. While held, the counter gains deltaTime per frame
+    /// until it reaches m_bonesTimer.
     /// </summary>
     public void f_Bones(bool isReleased, C_Instrument xrays)
     {
@@ -114,7 +114,7 @@ public class C_BonesLion : MonoBehaviour
         {
             if (m_holdBones < m_bonesTimer)
             {
-                m_holdBones += Time.deltaTime * 1f / m_bonesTimer;
+                m_holdBones += Time.deltaTime;
             }
             else
             {

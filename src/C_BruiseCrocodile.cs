@@ -145,11 +145,11 @@ public class C_BruiseCrocodile : C_Bruise
         }
         else
         {
-            // The counter gains deltaTime / m_iceTimer per frame and is compared to m_iceTimer.
-            // With a timer of 1, it takes 1 s.
+            // The counter gains deltaTime per frame and is compared to m_iceTimer, so it takes
+            // m_iceTimer seconds.
             if (m_holdIce < m_iceTimer)
             {
-                m_holdIce += Time.deltaTime * 1f / m_iceTimer;
+                m_holdIce += Time.deltaTime;
             }
             else
             {

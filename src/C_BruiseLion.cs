@@ -123,11 +123,11 @@ public class C_BruiseLion : C_Bruise
         }
         else
         {
-            // The hold threshold is reached after m_iceTimer squared seconds of continuous
+            // The hold threshold is reached after m_iceTimer seconds of continuous
             // overlap. Leaving the trigger resets it.
             if (m_holdIce < m_iceTimer)
             {
-                m_holdIce += Time.deltaTime * 1f / m_iceTimer;
+                m_holdIce += Time.deltaTime;
             }
             else
             {

@@ -32,6 +32,10 @@ public class C_BruisesContainer : MonoBehaviour
     public void f_Reset()
     {
         m_progressCompleted = 0;
+        if (m_setIceRemovable != null)
+        {
+            StopCoroutine(m_setIceRemovable);
+        }
         m_setIceRemovable = null;
 
         foreach (C_Bruise bruise in mmc_Bruises)
@@ -133,7 +137,7 @@ public class C_BruisesContainer : MonoBehaviour
 
         if(m_setIceRemovable != null)
         {
-            StartCoroutine(m_setIceRemovable);
+            StopCoroutine(m_setIceRemovable);
         }
 
         m_setIceRemovable = setIceRemovable();

@@ -42,10 +42,9 @@ public class C_DirtCrocodile : C_Dirt
     {
         if (f_GetProgressValue(1) < 1.0f)
         {
-            // The accumulated value grows by deltaTime / m_towelTimer, yet InverseLerp still
-            // measures it against m_towelTimer, so with a timer of 2 the patch reaches 1 only
-            // after 4 seconds of contact.
-            f_holdTowel += Time.deltaTime * 1 / m_towelTimer;
+            // The accumulated value grows by deltaTime and InverseLerp measures it against
+            // m_towelTimer, so with a timer of 2 the patch reaches 1 after 2 seconds of contact.
+            f_holdTowel += Time.deltaTime;
             f_SetProgressValue(1, Mathf.InverseLerp(0, m_towelTimer, f_holdTowel));
             f_GetDirtContainer().f_UpdateProgress(1);
             mh_objDirtSprRend.color = new Color(1.0f, 1.0f, 1.0f, 1.0f - f_GetProgressValue(1));

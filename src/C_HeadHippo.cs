@@ -168,9 +168,8 @@ public class C_HeadHippo : MonoBehaviour
             // of completing the step.
             if (m_holdThermometer < m_thermometerTimer)
             {
-                // Increments by deltaTime / timer but compares against the timer itself, so with a
-                // timer of 2 the hold lasts 4 seconds.
-                m_holdThermometer += Time.deltaTime * 1 / m_thermometerTimer;
+                // Counts seconds against the timer, so with a timer of 2 the hold lasts 2 seconds.
+                m_holdThermometer += Time.deltaTime;
             }
             else
             {
@@ -254,7 +253,7 @@ public class C_HeadHippo : MonoBehaviour
         {
             if (m_holdPaperTowel < m_paperTowelTimer)
             {
-                m_holdPaperTowel += Time.deltaTime * 1 / m_paperTowelTimer;
+                m_holdPaperTowel += Time.deltaTime;
             }
             else
             {
@@ -350,7 +349,7 @@ public class C_HeadHippo : MonoBehaviour
         {
             if (m_holdNasalSpray < m_nasalSprayTimer)
             {
-                m_holdNasalSpray += Time.deltaTime * 1 / m_nasalSprayTimer;
+                m_holdNasalSpray += Time.deltaTime;
             }
             else
             {
@@ -429,7 +428,7 @@ public class C_HeadHippo : MonoBehaviour
                 mc_MouthHippo.f_GetAnimator().SetBool("isClosed", false);
                 mc_MouthHippo.f_GetAnimator().SetBool("isOpened", true);
             }
-            m_holdMixture += Time.deltaTime * 1 / m_mixtureTimer;
+            m_holdMixture += Time.deltaTime;
             // InverseLerp clamps to 0 to 1, so progress stops at exactly 1 and the completion
             // branch runs once.
             f_SetProgressValue(Mathf.InverseLerp(0, m_mixtureTimer, m_holdMixture));

@@ -140,12 +140,10 @@ public class C_NosePinguin : MonoBehaviour
         }
         else
         {
-            // The hold value grows by deltaTime / timer but is compared against the timer itself,
-            // so the time needed is timer squared seconds: timer 2 takes 4 seconds, timer 0.5
-            // takes 0.25 seconds.
+            // The hold value counts seconds against the timer: timer 2 takes 2 seconds.
             if (m_holdPaperTowel < m_paperTowelTimer)
             {
-                m_holdPaperTowel += Time.deltaTime * 1 / m_paperTowelTimer;
+                m_holdPaperTowel += Time.deltaTime;
             }
             else if (!f_GetPaperTowelState())
             {
@@ -252,7 +250,7 @@ public class C_NosePinguin : MonoBehaviour
         {
             if (m_holdCream < m_creamTimer)
             {
-                m_holdCream += Time.deltaTime * 1 / m_creamTimer;
+                m_holdCream += Time.deltaTime;
             }           
             else if (!f_GetCreamState())
             {
@@ -350,7 +348,7 @@ public class C_NosePinguin : MonoBehaviour
         {
             if (m_holdNasalSpray < m_nasalSprayTimer)
             {
-                m_holdNasalSpray += Time.deltaTime * 1 / m_nasalSprayTimer;
+                m_holdNasalSpray += Time.deltaTime;
             }           
             else if (!f_GetNasalSpayState())
             {

@@ -162,9 +162,8 @@ public class C_WoundCrocodile : C_Wound {
         }
         else {
             if(m_holdPatch < m_patchTimer) {
-                // Adding deltaTime / timer against the limit "timer" means the wait is timer²
-                // seconds, for example 2 s for timer 1.414.
-                m_holdPatch += Time.deltaTime * (1 / m_patchTimer);
+                // Adding deltaTime against the limit "timer" means the wait is timer seconds.
+                m_holdPatch += Time.deltaTime;
             }
             else {
                 if(f_GetIsCompletedState(4).Equals(false)) {
@@ -182,7 +181,7 @@ public class C_WoundCrocodile : C_Wound {
         }
         else {
             if(m_holdTweezers < m_tweezersTimer) {
-                m_holdTweezers += Time.deltaTime * (1 / m_tweezersTimer);
+                m_holdTweezers += Time.deltaTime;
             }
             else {
                 if(f_GetTweezersState() == false) {
@@ -273,7 +272,7 @@ public class C_WoundCrocodile : C_Wound {
         }
         else {
             if(m_holdSyringe < m_syringeTimer) {
-                m_holdSyringe += Time.deltaTime * (1 / m_syringeTimer);
+                m_holdSyringe += Time.deltaTime;
             }
             else {
                 if(f_GetSyringeState() == false) {
@@ -348,7 +347,7 @@ public class C_WoundCrocodile : C_Wound {
         }
         else {
             if(m_holdSpray < m_sprayTimer) {
-                m_holdSpray += Time.deltaTime * (1 / m_sprayTimer);
+                m_holdSpray += Time.deltaTime;
             }
             else {
                 if(f_GetSpayState() == false) {

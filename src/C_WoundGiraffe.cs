@@ -104,24 +104,23 @@ public class C_WoundGiraffe : C_Wound {
 
     // Trigger event for needle.
     public void f_Sew(bool isReleased, C_Instrument needle) {
-        // Progress is InverseLerp(0, timer, held time). Because held time grows by deltaTime /
-        // timer, filling takes timer² seconds.
+        // Progress is InverseLerp(0, timer, held time), so filling takes timer seconds.
         if(f_GetProgressValue(2) < 1.0f) {
-            m_holdNeedle += Time.deltaTime * (1 / m_needleTimer);
+            m_holdNeedle += Time.deltaTime;
             f_SetProgressValue(2, Mathf.InverseLerp(0, m_needleTimer, m_holdNeedle));
             f_GetWoundsContainer().f_UpdateProgress(2);
 
-            // Because this is an else-if chain, at most one thread appears per frame. A large jump
-            // in progress therefore shows the threads over several frames.
+            // Each threshold is checked on its own, so a large jump in progress shows every thread
+            // it passes in the same frame.
             if(f_GetProgressValue(2) > 0.33 && !mmh_Threads[0].activeInHierarchy) {
                 mmh_Threads[0].SetActive(true);
                 C_Audio.f_PlayFX("NeedleThread");
             }
-            else if(f_GetProgressValue(2) > 0.66 && !mmh_Threads[1].activeInHierarchy) {
+            if(f_GetProgressValue(2) > 0.66 && !mmh_Threads[1].activeInHierarchy) {
                 mmh_Threads[1].SetActive(true);
                 C_Audio.f_PlayFX("NeedleThread");
             }
-            else if(f_GetProgressValue(2) > 0.99 && !mmh_Threads[2].activeInHierarchy) {
+            if(f_GetProgressValue(2) > 0.99 && !mmh_Threads[2].activeInHierarchy) {
                 // The cure effect plays once, when the last thread appears above 0.99.
                 f_CureEffect();
                 mmh_Threads[2].SetActive(true);
@@ -166,7 +165,7 @@ public class C_WoundGiraffe : C_Wound {
         }
         else {
             if(m_holdPatch < m_patchTimer) {
-                m_holdPatch += Time.deltaTime * (1 / m_patchTimer);
+                m_holdPatch += Time.deltaTime;
             }
             else {
                 if(f_GetIsCompletedState(3).Equals(false)) {
@@ -181,7 +180,7 @@ public class C_WoundGiraffe : C_Wound {
         // Iodine opacity follows clean progress from 0 to 1. The cotton sound loops until opacity
         // reaches exactly 1, and then the cure effect plays instead.
         if(f_GetProgressValue(1) < 1.0f) {
-            m_holdIodine += Time.deltaTime * (1 / m_iodineTimer);
+            m_holdIodine += Time.deltaTime;
             f_SetProgressValue(1, Mathf.InverseLerp(0f, m_iodineTimer, m_holdIodine));
             f_GetWoundsContainer().f_UpdateProgress(1);
             mh_objIodineSprRend.color = new Color(1f,1f,1f,f_GetProgressValue(1));
@@ -215,7 +214,7 @@ public class C_WoundGiraffe : C_Wound {
         }
         else {
             if(m_holdSyringe < m_syringeTimer) {
-                m_holdSyringe += Time.deltaTime * (1 / m_syringeTimer);
+                m_holdSyringe += Time.deltaTime;
             }
             else {
                 if(f_GetSyringeState() == false) {

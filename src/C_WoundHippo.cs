@@ -18,8 +18,8 @@ public class C_WoundHippo : C_Wound
 	private System.Collections.IEnumerator  m_creamUse  = null;
 
 	/// <summary>
-	/// Hold accumulators advance by deltaTime / timer per frame, so with a 2 s timer one reaches 2
-	/// only after about 4 s of contact.
+	/// Hold accumulators advance by deltaTime per frame, so with a 2 s timer one reaches 2 after
+	/// 2 s of contact.
 	/// </summary>
 	private float       m_holdSpray             = 0;
 	private float       m_holdCream             = 0;
@@ -138,10 +138,9 @@ public class C_WoundHippo : C_Wound
 		}
 		else if (m_holdSpray < m_sprayTimer)
 		{
-			// The increment is scaled by 1/m_sprayTimer while the limit is m_sprayTimer itself; a
-			// timer of 0 would divide by zero and, the check being false, fall straight to the
-			// return branch.
-			m_holdSpray += Time.deltaTime * (1f / m_sprayTimer);
+			// The hold counts seconds up to m_sprayTimer; with a timer of 0 the check is false and
+			// play falls straight to the return branch.
+			m_holdSpray += Time.deltaTime;
 		}
 		else
 		{
@@ -249,9 +248,8 @@ public class C_WoundHippo : C_Wound
 		}
 		else if (m_holdCream < m_creamTimer)
 		{
-			// Same scaling as the spray hold: it reaches m_creamTimer after about m_creamTimer
-			// squared seconds.
-			m_holdCream += Time.deltaTime * (1f / m_creamTimer);
+			// Same as the spray hold: it reaches m_creamTimer after m_creamTimer seconds.
+			m_holdCream += Time.deltaTime;
 		}
 		else
 		{

@@ -169,7 +169,7 @@ public class C_WoundLion : C_Wound
 		}
 		else if (m_holdSpray < m_sprayTimer)
 		{
-			m_holdSpray += Time.deltaTime * (1f / m_sprayTimer);
+			m_holdSpray += Time.deltaTime;
 		}
 		else
 		{
@@ -273,7 +273,7 @@ public class C_WoundLion : C_Wound
         }
 		else if (m_holdLens < m_lensTimer)
 		{
-			m_holdLens += Time.deltaTime * (1f / m_lensTimer);
+			m_holdLens += Time.deltaTime;
 		}
 		else
 		{
@@ -306,26 +306,26 @@ public class C_WoundLion : C_Wound
         // InverseLerp.
         if (f_GetProgressValue(3) < 1f)
         {
-            m_holdNeedle += Time.deltaTime * (1f / m_needleTimer);
+            m_holdNeedle += Time.deltaTime;
             f_SetProgressValue(3, Mathf.InverseLerp(0f, m_needleTimer, m_holdNeedle));
             // The bar shows the average step 3 progress over all wounds, replacing any earlier
             // value rather than adding to it.
             f_GetWoundsContainer().f_UpdateProgress(3);
 
-            // Only one threshold can fire per frame, so the threads appear one by one even if
-            // progress jumps.
+            // Each threshold is checked on its own, so a large jump in progress shows every thread
+            // it passes in the same frame.
             if (f_GetProgressValue(3) > 0.33f && !mmh_Threads[0].activeInHierarchy)
             {
                 mmh_Threads[0].SetActive(true);
                 C_Audio.f_PlayFX("NeedleThread");
             }
-            else if (f_GetProgressValue(3) > 0.66f && !mmh_Threads[1].activeInHierarchy)
+            if (f_GetProgressValue(3) > 0.66f && !mmh_Threads[1].activeInHierarchy)
             {
                 mmh_Threads[1].SetActive(true);
                 mh_objThisSprRend.sprite = mm_WoundProgress[2];
                 C_Audio.f_PlayFX("NeedleThread");
             }
-            else if (f_GetProgressValue(3) > 0.99f && !mmh_Threads[2].activeInHierarchy)
+            if (f_GetProgressValue(3) > 0.99f && !mmh_Threads[2].activeInHierarchy)
             {
                 mmh_Threads[2].SetActive(true);
                 mh_objThisSprRend.sprite = mm_WoundProgress[3];
@@ -383,7 +383,7 @@ public class C_WoundLion : C_Wound
         }
         else if (m_holdPatch < m_patchTimer)
         {
-            m_holdPatch += Time.deltaTime * (1f / m_patchTimer);
+            m_holdPatch += Time.deltaTime;
         }
         else
         {

@@ -124,7 +124,7 @@ public class C_WoundPinguin : C_Wound
 	{
         if (f_GetProgressValue(0) < 1f)
         {
-            m_holdFan += Time.deltaTime * (1f / m_fanTimer);
+            m_holdFan += Time.deltaTime;
 
             f_SetProgressValue(0, Mathf.InverseLerp(0f, m_fanTimer, m_holdFan));
             f_GetWoundsContainer().f_UpdateProgress(0);
@@ -154,7 +154,7 @@ public class C_WoundPinguin : C_Wound
 	{
         if (f_GetProgressValue(1) < 1f)
         {
-            m_holdCotton += Time.deltaTime * (1f / m_cottonTimer);
+            m_holdCotton += Time.deltaTime;
 
             f_SetProgressValue(1, Mathf.InverseLerp(0f, m_cottonTimer, m_holdCotton));
             f_GetWoundsContainer().f_UpdateProgress(1);
@@ -213,7 +213,7 @@ public class C_WoundPinguin : C_Wound
 		}
 		else if (m_holdPatch < m_patchTimer)
 		{
-			m_holdPatch += Time.deltaTime * (1f / m_patchTimer);
+			m_holdPatch += Time.deltaTime;
 		}
 		else
 		{

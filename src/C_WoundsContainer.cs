@@ -47,6 +47,7 @@ public class C_WoundsContainer : MonoBehaviour
 		};
 		m_progressCompleted		= 0;
 
+		if (m_setPatchesRemovable != null) { StopCoroutine(m_setPatchesRemovable); }
 		m_setPatchesRemovable	= null;
 
 		foreach (C_Wound l_wound in mmc_Wounds)

@@ -50,13 +50,14 @@ public static class C_Play
 
 public static class C_Files
 {
-    /// <summary>Plays a committed command file from example/ through a fresh host.</summary>
-    public static C_ExampleHost f_Play(string file)
+    /// <summary>Plays a committed command file from example/ through a fresh host, up to the first line that starts with the mark.</summary>
+    public static C_ExampleHost f_Play(string file, string until = null)
     {
         string dir = System.AppContext.BaseDirectory;
         while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "example", file))) dir = System.IO.Path.GetDirectoryName(dir);
+        string[] lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "example", file));
         C_ExampleHost host = new C_ExampleHost();
-        host.f_Play(new System.IO.StreamReader(System.IO.Path.Combine(dir, "example", file)));
+        host.f_Play(new System.IO.StringReader(string.Join("\n", lines.TakeWhile(l => until == null || !l.StartsWith(until)))));
         Assert.DoesNotContain(host.ml_lines, l => l.StartsWith("error") || l.StartsWith("log: error"));
         return host;
     }
