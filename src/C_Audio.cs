@@ -167,10 +167,11 @@ public class C_Audio : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Takes the highest-index idle source, not the first one found.
+	/// Takes the highest-index idle source, not the first one found; with none idle, source 0 is
+	/// taken over.
 	/// </summary>
 	private static AudioSource f_GetSourceUI(){
-		AudioSource audioReady = new AudioSource();
+		AudioSource audioReady = au_soundsUI [0];
 		for (int i = 0; i < au_soundsUI.Length; i++) {
 			if (!au_soundsUI [i].isPlaying) {
 				audioReady = au_soundsUI [i];
@@ -237,7 +238,7 @@ public class C_Audio : MonoBehaviour {
 	}
 
 	private static AudioSource f_GetSourceFX(){
-		AudioSource audioReady = new AudioSource();
+		AudioSource audioReady = au_soundsFX [0];
 		for (int i = 0; i < au_soundsFX.Length; i++) {
 			if (!au_soundsFX [i].isPlaying) {
 				audioReady = au_soundsFX [i];
@@ -277,15 +278,16 @@ public class C_Audio : MonoBehaviour {
 
 	/// <summary>
 	/// Skips the current track's source so a new track can fade in while the old one fades out.
+	/// While every other source is still fading out, a copy of the first source is made for it.
 	/// </summary>
 	public static AudioSource f_GetSourceBG(){
-		AudioSource audioReady = new AudioSource();
+		AudioSource audioReady = null;
 		for (int i = 0; i < au_musicBG.Length; i++) {
 			if (au_musicBG [i] != m_currentBG && !au_musicBG [i].isPlaying) {
 				audioReady = au_musicBG [i];
 			}
 		}
-		return audioReady;
+		return audioReady != null ? audioReady : Instantiate (au_musicBG [0]);
 	}
 
 	/// <summary>

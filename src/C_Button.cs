@@ -24,6 +24,11 @@ public class C_Button : MonoBehaviour, IClick{
 	private IEnumerator m_click;
 
 	public virtual void f_ResetButton(){
+		// A click routine cut short by the reset is dropped, so the button takes clicks again.
+		if (m_click != null) {
+			StopCoroutine (m_click);
+			m_click = null;
+		}
 		mh_objThisTransf.localScale = Vector3.one;
 		f_SetState (false);
 		f_SetTransitionState (false);

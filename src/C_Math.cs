@@ -303,7 +303,7 @@ public class C_Math
     {
         int randomnum = 0;
 
-        if (_used.Count < _max)
+        if (_used.Count < _max - _min)
         {
             do
             {

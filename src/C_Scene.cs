@@ -4,7 +4,7 @@ using System.Collections;
 
 public abstract class C_Scene : MonoBehaviour, IScene
 {
-    private static C_Scene m_this;
+    private C_Scene m_this;
 
     [SerializeField]private C_Enums.SceneType me_sceneType;
 

@@ -61,8 +61,11 @@ public class C_SceneMainMenu : C_Scene
         // torn down.
         f_SwitchToStep(C_Enums.MainSceneStage.None);
 
-        // Only the handle is cleared here; a coroutine still running is not stopped, so a later
-        // Intro or Ending will not stop it.
+        // A button coroutine still running is stopped before its handle is cleared.
+        if (m_moveButtons != null)
+        {
+            StopCoroutine(m_moveButtons);
+        }
         m_moveButtons = null;
 
         mc_ScrollSky.f_ResetLevel();

@@ -22,10 +22,13 @@ public class C_Tip : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the once-only flag and makes every tip sprite fully transparent, so the next level
-	/// can show each tip again.
+	/// Stops a running tip animation, clears the once-only flag and makes every tip sprite fully
+	/// transparent, so the next level can show each tip again.
 	/// </summary>
 	public void f_Reset(){
+		if(m_showTip != null){
+			StopCoroutine(m_showTip);
+		}
 		f_SetIsUsedOnceState (false);
 		foreach(SpriteRenderer sprRend in mmh_objThisSprRend){
 			sprRend.color = new Color(1f, 1f, 1f, 0f);

@@ -79,7 +79,7 @@ public class C_UIInventory : C_UIElement
 			mmc_InventorySlots[i].f_Move(show);
 			yield return new WaitForSeconds(0.25f);
 		}
-		// The transition flag is not cleared here, unlike the base move.
+		f_SetTransitionState (false);
 		f_EndTransitionAnimation (show);
 	}
 

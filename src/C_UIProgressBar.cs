@@ -58,7 +58,7 @@ public class C_UIProgressBar : C_UIElement
     {
         float distance = 0;
 
-        Vector2 endValue = new Vector2(f_CalculateScale(value), 1);
+        Vector3 endValue = new Vector3(f_CalculateScale(value), 1, 1);
 
         distance = Vector2.Distance(mh_progressValue.localScale, endValue);
 

@@ -19,8 +19,8 @@ public class testStories : MonoBehaviour
     }
 
     /// <summary>
-    /// storyID is one-based here: 0 only stops the timer, 1 plays the first story. Every story is
-    /// reset first so only one is active.
+    /// storyID is one-based here: 0 stops the pending story wait and the timer, 1 plays the first
+    /// story. Every story is reset first so only one is active.
     /// </summary>
     public void f_StartStory(int storyID)
     {
@@ -37,6 +37,10 @@ public class testStories : MonoBehaviour
         }
         else
         {
+            if (m_storyLength != null)
+            {
+                StopCoroutine(m_storyLength);
+            }
             mc_timer.f_ResetTimer();
         }
     }

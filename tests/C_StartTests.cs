@@ -75,9 +75,10 @@ public class C_StartTests
     }
 
     [Fact]
-    public void Back_StepsFromOfficeToWaitingRoom_AndFromWaitingRoomToMainMenu()
+    public void Back_StepsFromOfficeToWaitingRoom_AndFromWaitingRoomToMainMenu_EvenWhenItsShrinkOutlastsTheSceneChange()
     {
         C_ExampleHost host = C_Play.f_ToOffice(C_Enums.Animal.Pinguin);
+        C_ExampleObjects.f_Set(host.mc_Scene.mc_UIPanel.f_GetButton(C_Enums.Button.Back), "m_time", 3f);
         host.f_Tap("Back");
         host.f_Wait(3);
         Assert.Equal(C_Enums.SceneType.WaitingRoom, host.f_Scenes().f_GetCurrentMainScene());
@@ -103,6 +104,20 @@ public class C_StartTests
         host.f_Scenes().f_GetScene(C_Enums.SceneType.MainMenu).f_LoadScene();
         host.f_Wait(0.5f);
         Assert.Equal(GameObject.Find("AmbulanceEdge_0").transform.localPosition, GameObject.Find("Ambulance").transform.localPosition);
+    }
+
+    [Fact]
+    public void QuickTrackSwitches_WhileTheOthersFadeOut_StillPlayTheLastTrack()
+    {
+        C_ExampleHost host = C_Play.f_Start();
+        foreach (string track in new[] { "MusicWaitingRoom", "MusicOffice_0", "MusicDayNight", "MusicMainMenu" })
+        {
+            C_Audio.f_StopCurrentMusicBG();
+            C_Audio.f_PlayMusicBG(track);
+        }
+        host.f_Wait(3);
+        Assert.Equal("sound: MusicMainMenu", host.ml_lines.Last(l => l.StartsWith("sound: ")));
+        Assert.DoesNotContain(host.ml_lines, l => l.StartsWith("log: error"));
     }
 
     [Fact]

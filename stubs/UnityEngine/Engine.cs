@@ -119,6 +119,8 @@ namespace UnityEngine
 
         public void Play()
         {
+            // A source made with new and attached to no object has no engine side, as in Unity.
+            if (IsDetached()) throw new NullReferenceException();
             m_playing = true;
             m_startedAt = Time.ms_time;
             if (Played != null) Played(this);

@@ -37,6 +37,8 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if ((object)obj != null) PlayerLoop.ms_toDestroy.Add(new KeyValuePair<Object, double>(obj, Time.ms_time + t)); }
 
+        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
+
         /// <summary>Copies the original's whole object and its children under the parent.</summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
