@@ -45,9 +45,7 @@ public class C_OfficeTests
     public void ToolDroppedWhereItIsNotAccepted_FliesBack_AndCanBePickedAgain()
     {
         C_ExampleHost host = C_Play.f_ToOffice(C_Enums.Animal.Pinguin);
-        host.f_Tap("InventorySlot_0");
-        host.f_Wait(1);
-        host.f_Drag("Fan", "PinguinNose", 0.5f);
+        C_Play.f_Hold(host, 0, "Fan", "PinguinNose", 0.5f);
         host.f_Wait(1);
         Transform fan = GameObject.Find("Fan").transform;
         Assert.Equal(Vector3.zero, fan.localPosition);
@@ -99,14 +97,6 @@ public class C_HoldTests
         return C_ExampleObjects.f_Set(GameObject.Find(name).GetComponent<T>(), timer, 2f);
     }
 
-    /// <summary>Takes the tool from its inventory slot and holds it on a wound or a dirt patch.</summary>
-    static void f_Hold(C_ExampleHost host, int slot, string tool, string on, float seconds)
-    {
-        host.f_Tap("InventorySlot_" + slot);
-        host.f_Wait(1);
-        host.f_Drag(tool, on, seconds);
-    }
-
     [Fact]
     public void PenguinTools_HeldForTheirTimerOfTwoSeconds_MeltCleanAndLetGoOfThePatch()
     {
@@ -116,7 +106,7 @@ public class C_HoldTests
         string[] tools = { "Fan", "Cotton" };
         for (int step = 0; step < 2; step++)
         {
-            f_Hold(host, step, tools[step], "PinguinWound_0", 2.2f);
+            C_Play.f_Hold(host, step, tools[step], "PinguinWound_0", 2.2f);
             Assert.Equal(1f, wound.f_GetProgressValue(step));
             host.f_Wait(0.5f);
             host.f_Drag(tools[step], "PinguinWound_1", 1.2f);
@@ -125,7 +115,7 @@ public class C_HoldTests
         float start = Time.time + 1, putOn = 0;
         System.Action<AudioSource> played = a => { if (putOn == 0 && a.clip.name == "PatchPutOn") putOn = Time.time; };
         AudioSource.Played += played;
-        f_Hold(host, 2, "Patch", "PinguinWound_0", 3f);
+        C_Play.f_Hold(host, 2, "Patch", "PinguinWound_0", 3f);
         AudioSource.Played -= played;
         Assert.InRange(putOn - start, 2f, 2.5f);
     }
@@ -135,12 +125,12 @@ public class C_HoldTests
     {
         C_ExampleHost host = C_Files.f_Play("lion.txt", "# 4.");
         C_WoundLion wound = f_Timed<C_WoundLion>("LionWound_0", "m_needleTimer");
-        f_Hold(host, 3, "Needle", "LionWound_0", 2.2f);
+        C_Play.f_Hold(host, 3, "Needle", "LionWound_0", 2.2f);
         Assert.Equal(1f, wound.f_GetProgressValue(3));
 
         host = C_Files.f_Play("crocodile.txt", "# 2.");
         C_DirtCrocodile dirt = f_Timed<C_DirtCrocodile>("CrocodileDirt_0", "m_towelTimer");
-        f_Hold(host, 1, "Towel", "CrocodileDirt_0", 2.2f);
+        C_Play.f_Hold(host, 1, "Towel", "CrocodileDirt_0", 2.2f);
         Assert.Equal(1f, dirt.f_GetProgressValue(1));
     }
 }

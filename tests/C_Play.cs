@@ -40,6 +40,14 @@ public static class C_Play
         }
     }
 
+    /// <summary>Takes the tool from its inventory slot and holds it on a wound, a dirt patch or the nose.</summary>
+    public static void f_Hold(C_ExampleHost host, int slot, string tool, string on, float seconds)
+    {
+        host.f_Tap("InventorySlot_" + slot);
+        host.f_Wait(1);
+        host.f_Drag(tool, on, seconds);
+    }
+
     public static int f_Count(C_ExampleHost host, string line) { return host.ml_lines.Count(l => l == line); }
 
     public static C_UIElement f_Element(C_ExampleHost host, C_Enums.UIElement element)
