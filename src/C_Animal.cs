@@ -145,7 +145,6 @@ public abstract class C_Animal : MonoBehaviour
     public virtual C_Tip f_GetTip(C_Enums.Item tip)
     {
         // The base returns an empty tip for any item.
-        C_Tip cTip = new C_Tip();
-        return cTip;
+        return new C_Tip();
     }
 }

@@ -120,13 +120,11 @@ public class C_Button : MonoBehaviour, IClick{
 	/// endPosition with Coserp. The collider is turned back on only after showing.
 	/// </summary>
 	public virtual IEnumerator move(object[] parms){
-		bool ms_bool_1 = true;
-
 		Vector3 endPosition = (Vector3)parms [0];
 		bool show = (bool)parms [1];
 		Vector3 startPosition = Vector3.zero;
 		f_GetCollider ().enabled = false;
-		if (show == ms_bool_1) {
+		if (show == true) {
 			startPosition = mh_objThisTransf.localPosition;
 			endPosition = Vector3.zero;
 		} else {
@@ -137,7 +135,7 @@ public class C_Button : MonoBehaviour, IClick{
 		while(step < 1){
 			step += Time.deltaTime * time;
 			step = step > 1 ? 1 : step;
-			if (show == ms_bool_1) {
+			if (show == true) {
 				mh_objThisTransf.localPosition = Vector3.Lerp (startPosition, endPosition, C_Math.Sinerp(0,1,step));
 			} else {
 				mh_objThisTransf.position = Vector3.Lerp (startPosition, endPosition, C_Math.Coserp(0,1,step));

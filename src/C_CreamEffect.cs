@@ -16,11 +16,9 @@ public class C_CreamEffect : C_InstrumentEffect{
 	}
 
 	public override void f_TriggerEffect(bool state){
-		bool ms_state_1 = true;
-
 		if (state == false) {
 			mh_objThisSprRend.sprite = mm_objThisSprites [0];
-		} else if (state == ms_state_1) {
+		} else if (state == true) {
 			mh_objThisSprRend.sprite = mm_objThisSprites [1];
 		}
 	}

@@ -142,8 +142,7 @@ public class C_Math
     {
         x = Mathf.Clamp(x, min, max);
         float v1 = (x - min) / (max - min);
-        float v2 = (x - min) / (max - min);
-        return -2 * v1 * v1 * v1 + 3 * v2 * v2;
+        return -2 * v1 * v1 * v1 + 3 * v1 * v1;
     }
     public static Vector2 SmoothStep(Vector2 vec, float min, float max)
     {

@@ -21,12 +21,11 @@ public class C_MixtureEffect : C_InstrumentEffect
     /// </summary>
     public override void f_TriggerEffect(bool state)
     {
-        bool value = true; ;
         if (state == false)
         {
             mh_objThisAnimator.SetTrigger("close");
         }
-        else if (state == value)
+        else if (state == true)
         {
             mh_objThisAnimator.SetTrigger("open");
         }

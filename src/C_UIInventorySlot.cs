@@ -86,7 +86,6 @@ public class C_UIInventorySlot : MonoBehaviour, IClick {
 
     IEnumerator move(bool show)
     {
-        bool t = true;
         // Inverse of the move time so step reaches 1 after that many seconds; a move time of 0.5
         // gives 2 per second.
         float time = 1 / mc_Inventory.f_GetMoveTime();
@@ -98,7 +97,7 @@ public class C_UIInventorySlot : MonoBehaviour, IClick {
 
         Vector3 positionStart = Vector3.zero;
         Vector3 positionEnd = Vector3.zero;
-        if (show == t)
+        if (show == true)
         {
             // Showing works in local space and slides to local x 0, while hiding works in world
             // space toward the hide point's world x.
@@ -122,7 +121,7 @@ public class C_UIInventorySlot : MonoBehaviour, IClick {
             // Clamped so the final frame lands exactly on the end position instead of
             // overshooting.
             step = step > 1 ? 1 : step;
-            if (show == t)
+            if (show == true)
             {
                 f_GetSlotTransform().localPosition = Vector3.Lerp(positionStart, positionEnd, C_Math.Sinerp(0, 1, step));
             }

@@ -88,13 +88,12 @@ public class C_UIPanel : MonoBehaviour
     /// <param name="state"></param>
     public void f_SetElementsState(C_Enums.UIElement element, bool state)
     {
-        bool t = true;
         if (state == false)
         {
             // Hiding moves an element to its own hide point; showing moves it to world zero.
             f_GetElement(element).f_Move(f_GetElement(element).f_GetHidePoint().position, false);
         }
-        else if (state == t)
+        else if (state == true)
         {
             f_GetElement(element).f_Move(Vector3.zero, true);
         }
