@@ -43,7 +43,7 @@ public abstract class C_Animal : MonoBehaviour
         f_GetAnimal().SetActive(false);
         // Reset hides the animal, sets treatment back to step zero and marks it as not cured.
         m_currentInstrumentStep = 0;
-        f_SetISCuredState(false);
+        f_SetIsCuredState(false);
     }
 
     public GameObject f_GetAnimal()
@@ -127,7 +127,7 @@ public abstract class C_Animal : MonoBehaviour
         return m_isCured;
     }
 
-    public void f_SetISCuredState(bool state)
+    public void f_SetIsCuredState(bool state)
     {
         m_isCured = state;
     }

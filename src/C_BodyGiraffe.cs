@@ -224,7 +224,7 @@ public class C_BodyGiraffe : MonoBehaviour
     }
     #endregion
 
-    #region Spints
+    #region Splints
 
     public void f_Splint(bool isReleased, C_Instrument splint)
     {

@@ -19,7 +19,7 @@ public class C_BruiseCrocodile : C_Bruise
     //SENSORS
     private bool m_IceState;
 
-    private IEnumerator m_blushCheecks;
+    private IEnumerator m_blushCheeks;
     #endregion
 
     #region public
@@ -43,7 +43,7 @@ public class C_BruiseCrocodile : C_Bruise
     {
         base.f_ResetBruise();
         m_holdIce = 0;
-        m_blushCheecks = null;
+        m_blushCheeks = null;
         m_IceState = false;
 
         foreach (SpriteRenderer spriteRend in mmh_objBlushSprRend)
@@ -166,13 +166,13 @@ public class C_BruiseCrocodile : C_Bruise
     /// </summary>
     private void f_SetBlushActive()
     {
-        if (m_blushCheecks != null)
+        if (m_blushCheeks != null)
         {
-            StopCoroutine(m_blushCheecks);
+            StopCoroutine(m_blushCheeks);
         }
 
-        m_blushCheecks = setBlushActive();
-        StartCoroutine(m_blushCheecks);
+        m_blushCheeks = setBlushActive();
+        StartCoroutine(m_blushCheeks);
     }
 
     /// <summary>
@@ -194,7 +194,7 @@ public class C_BruiseCrocodile : C_Bruise
             }
             yield return null;
         }
-        m_blushCheecks = null;
+        m_blushCheeks = null;
     }
     #endregion
     #endregion

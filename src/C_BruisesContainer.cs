@@ -114,7 +114,7 @@ public class C_BruisesContainer : MonoBehaviour
     /// <summary>
     /// Returns true only when every bruise's ice reports it is on the tray.
     /// </summary>
-    public bool f_CheckIceOntray()
+    public bool f_CheckIceOnTray()
     {
         foreach (C_Bruise bruise in mmc_Bruises)
         {

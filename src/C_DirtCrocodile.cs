@@ -9,7 +9,7 @@ public class C_DirtCrocodile : C_Dirt
     private SpriteRenderer mh_objDirtSprRend;
     [SerializeField]
     private float m_towelTimer;
-    private float f_holdTowel;
+    private float m_holdTowel;
     public override void f_StartDirt()
     {
         base.f_StartDirt();
@@ -18,7 +18,7 @@ public class C_DirtCrocodile : C_Dirt
     public override void f_ResetDirt()
     {
         base.f_ResetDirt();
-        f_holdTowel = 0;
+        m_holdTowel = 0;
         mh_objDirtSprRend.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
     }
 
@@ -44,8 +44,8 @@ public class C_DirtCrocodile : C_Dirt
         {
             // The accumulated value grows by deltaTime and InverseLerp measures it against
             // m_towelTimer, so with a timer of 2 the patch reaches 1 after 2 seconds of contact.
-            f_holdTowel += Time.deltaTime;
-            f_SetProgressValue(1, Mathf.InverseLerp(0, m_towelTimer, f_holdTowel));
+            m_holdTowel += Time.deltaTime;
+            f_SetProgressValue(1, Mathf.InverseLerp(0, m_towelTimer, m_holdTowel));
             f_GetDirtContainer().f_UpdateProgress(1);
             mh_objDirtSprRend.color = new Color(1.0f, 1.0f, 1.0f, 1.0f - f_GetProgressValue(1));
             // Alpha reaches exactly 0 only when progress is clamped to 1 by InverseLerp, so the

@@ -340,7 +340,7 @@ public class C_HeadHippo : MonoBehaviour
     {
         if (isReleased)
         {
-            if (!f_GetNasalSpayState())
+            if (!f_GetNasalSprayState())
             {
                 f_SetNasalSprayState(true, spray);
             }
@@ -353,7 +353,7 @@ public class C_HeadHippo : MonoBehaviour
             }
             else
             {
-                if (!f_GetNasalSpayState())
+                if (!f_GetNasalSprayState())
                 {
                     C_Core.f_GetInputController().f_Return(Camera.main.ScreenToWorldPoint(Input.mousePosition));
                 }
@@ -381,7 +381,7 @@ public class C_HeadHippo : MonoBehaviour
         }
     }
 
-    public bool f_GetNasalSpayState()
+    public bool f_GetNasalSprayState()
     {
         return m_nasalSprayState;
     }

@@ -86,7 +86,7 @@ public class C_Instrument : MonoBehaviour, IPickable
     /// <summary>
     /// Check if the instrument state is hidden.
     /// </summary>
-    private bool m_isHiden;
+    private bool m_isHidden;
 
     /// <summary>
     /// Check if the instrument's state is completed
@@ -141,7 +141,7 @@ public class C_Instrument : MonoBehaviour, IPickable
         mh_objThisTransf.position = mh_objHidePoint.position;
         // Position is snapped straight to the hide point, so the hidden flag is set by hand here
         // rather than by the show coroutine, which sets it only when a hide animation finishes.
-        f_SetIsHidenState(true);
+        f_SetIsHiddenState(true);
 
         // Reset audio
         if (f_GetAudioSource() != null)
@@ -319,18 +319,18 @@ public class C_Instrument : MonoBehaviour, IPickable
     /// Use to get the instrument's isHiden state.
     /// </summary>
     /// <returns>The instrument's isHiden state.</returns>
-    public bool f_GetIsHidenState ()
+    public bool f_GetIsHiddenState ()
     {
-        return m_isHiden;
+        return m_isHidden;
     }
 
     /// <summary>
     /// Use to set the instrument's isHiden state.
     /// </summary>
     /// <param name="state">State to be assigned</param>
-    public void f_SetIsHidenState (bool state)
+    public void f_SetIsHiddenState (bool state)
     {
-        m_isHiden = state;
+        m_isHidden = state;
     }
 
     /// <summary>
@@ -402,7 +402,7 @@ public class C_Instrument : MonoBehaviour, IPickable
         {
             // On show the hidden flag clears at the start, so the instrument counts as visible
             // while it is still sliding in; the collider stays in its current state until arrival.
-            m_isHiden = false;
+            m_isHidden = false;
         }
         // Set unactive state for the instrument collider.
         else
@@ -452,7 +452,7 @@ public class C_Instrument : MonoBehaviour, IPickable
         // Set unactive or active state for the instrument boolean.
         else
         {
-            m_isHiden = true;
+            m_isHidden = true;
         }
 
         // Clearing the field lets f_Show tell that no show is running.
@@ -517,7 +517,7 @@ public class C_Instrument : MonoBehaviour, IPickable
             f_AudioOnRelease(me_instrumentType);
             // A completed tool stays hidden with its collider still off; only a later f_Show(true)
             // or a reset path restores it.
-            m_isHiden = true;
+            m_isHidden = true;
         }
         
         // Set target position when the instrument is not completed.

@@ -339,7 +339,7 @@ public class C_NosePinguin : MonoBehaviour
     {
         if (isReleased)
         {
-            if (!f_GetNasalSpayState())
+            if (!f_GetNasalSprayState())
             {
                 f_SetNasalSprayState(true, spray);
             }
@@ -350,7 +350,7 @@ public class C_NosePinguin : MonoBehaviour
             {
                 m_holdNasalSpray += Time.deltaTime;
             }           
-            else if (!f_GetNasalSpayState())
+            else if (!f_GetNasalSprayState())
             {
                 C_Core.f_GetInputController().f_Return(Camera.main.ScreenToWorldPoint(Input.mousePosition));
             }
@@ -362,7 +362,7 @@ public class C_NosePinguin : MonoBehaviour
         m_nasalSprayState = state;
     }
 
-    public bool f_GetNasalSpayState()
+    public bool f_GetNasalSprayState()
     {
         return m_nasalSprayState;
     }

@@ -52,7 +52,7 @@ public abstract class C_UIElement : MonoBehaviour
 		return mmh_objThisColliders;
 	}
 
-	public C_Enums.UIElement f_GetElemntType(){
+	public C_Enums.UIElement f_GetElementType(){
 		return me_UIElement;
 	}
 

@@ -38,7 +38,7 @@ public class C_UIInstruments : C_UIElement
 					}
 				}
 			}
-			if(instru.f_GetIsHidenState() == false){
+			if(instru.f_GetIsHiddenState() == false){
 				instru.f_Show(false);
 			}
 		}

@@ -108,7 +108,7 @@ public class C_UIPanel : MonoBehaviour
         // that use the result directly need it configured.
         foreach (C_UIElement uiElement in m_this.mmc_UIElements)
         {
-            if (uiElement.f_GetElemntType() == element)
+            if (uiElement.f_GetElementType() == element)
             {
                 return uiElement;
             }
@@ -116,11 +116,11 @@ public class C_UIPanel : MonoBehaviour
         return null;
     }
 
-    public C_Button f_GetButton(C_Enums.Button butttonType)
+    public C_Button f_GetButton(C_Enums.Button buttonType)
     {
         foreach (C_Button button in m_this.mmc_Buttons)
         {
-            if (button.f_GetButtonType() == butttonType)
+            if (button.f_GetButtonType() == buttonType)
             {
                 return button;
             }

@@ -72,7 +72,7 @@ public class C_UITray : C_UIElement
 
     public bool f_CheckPatchesOnTray()
     {
-        if (C_Core.f_GetGameScenes().f_GetCurrentAnimalObject().GetComponent<C_WoundsContainer>().f_CheckPatchesOntray())
+        if (C_Core.f_GetGameScenes().f_GetCurrentAnimalObject().GetComponent<C_WoundsContainer>().f_CheckPatchesOnTray())
         {
             return true;
         }

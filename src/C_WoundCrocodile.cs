@@ -341,7 +341,7 @@ public class C_WoundCrocodile : C_Wound {
 
     public void f_Spray(bool isReleased, C_Instrument spray) {
         if(isReleased) {
-            if(f_GetSpayState() == false) {
+            if(f_GetSprayState() == false) {
                 f_SetSprayState(true, spray);
             }
         }
@@ -350,7 +350,7 @@ public class C_WoundCrocodile : C_Wound {
                 m_holdSpray += Time.deltaTime;
             }
             else {
-                if(f_GetSpayState() == false) {
+                if(f_GetSprayState() == false) {
                     C_Core.f_GetInputController().f_Return(Camera.main.ScreenToWorldPoint(Input.mousePosition));
                 }
             }
@@ -377,7 +377,7 @@ public class C_WoundCrocodile : C_Wound {
         }
     }
 
-    public bool f_GetSpayState() {
+    public bool f_GetSprayState() {
         return m_sprayState;
     }
 

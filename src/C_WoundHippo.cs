@@ -131,7 +131,7 @@ public class C_WoundHippo : C_Wound
 	{
 		if (isReleased)
 		{
-			if (f_GetSpayState().Equals(false))
+			if (f_GetSprayState().Equals(false))
 			{
 				f_SetSprayState(true, spray);
 			}
@@ -144,7 +144,7 @@ public class C_WoundHippo : C_Wound
 		}
 		else
 		{
-			if (f_GetSpayState().Equals(false))
+			if (f_GetSprayState().Equals(false))
 			{
 				// Held past the limit without a drop: the input controller is asked to return the
 				// tool from the current pointer position.
@@ -181,7 +181,7 @@ public class C_WoundHippo : C_Wound
 	}
 
 	//-------------------------------------------------------------------------
-	public bool f_GetSpayState()
+	public bool f_GetSprayState()
 	//-------------------------------------------------------------------------
 	{
 		return m_sprayState;

@@ -162,7 +162,7 @@ public class C_WoundLion : C_Wound
 	{
 		if (isReleased)
 		{
-			if (f_GetSpayState().Equals(false))
+			if (f_GetSprayState().Equals(false))
 			{
 				f_SetSprayState(true, spray);
 			}
@@ -173,7 +173,7 @@ public class C_WoundLion : C_Wound
 		}
 		else
 		{
-			if (f_GetSpayState().Equals(false))
+			if (f_GetSprayState().Equals(false))
 			{
 				C_Core.f_GetInputController().f_Return(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 			}
@@ -206,7 +206,7 @@ public class C_WoundLion : C_Wound
 	}
 
 	//-------------------------------------------------------------------------
-	public bool f_GetSpayState()
+	public bool f_GetSprayState()
 	//-------------------------------------------------------------------------
 	{
 		return m_sprayState;

@@ -150,7 +150,7 @@ public class C_WoundsContainer : MonoBehaviour
 	}
 
 	//-------------------------------------------------------------------------
-	public bool f_CheckPatchesOntray()
+	public bool f_CheckPatchesOnTray()
 	//-------------------------------------------------------------------------
 	{
 		foreach (C_Wound l_wound in mmc_Wounds)
