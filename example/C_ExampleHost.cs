@@ -125,10 +125,11 @@ public class C_ExampleHost
         for (int i = 1; i <= 12; i++) f_Mouse(true, Vector3.Lerp(start, end, i / 12f));
         // As a finger would, it corrects for where the carried thing sits under it.
         Vector3 offset = end - f_Point(carried);
-        f_Mouse(true, end + new Vector3(offset.x, offset.y, 0));
+        Vector3 finger = end + new Vector3(offset.x, offset.y, 0);
+        f_Mouse(true, finger);
         int frames = (int)Math.Round(holdSeconds / STEP);
-        for (int i = 0; i < frames; i++) f_Mouse(true, end + new Vector3(offset.x, offset.y, 0));
-        f_Mouse(false, end + new Vector3(offset.x, offset.y, 0));
+        for (int i = 0; i < frames; i++) f_Mouse(true, finger);
+        f_Mouse(false, finger);
     }
 
     public string f_Status()

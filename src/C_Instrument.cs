@@ -316,16 +316,16 @@ public class C_Instrument : MonoBehaviour, IPickable
     }
 
     /// <summary>
-    /// Use to get the instrument's isHiden state.
+    /// Use to get the instrument's isHidden state.
     /// </summary>
-    /// <returns>The instrument's isHiden state.</returns>
+    /// <returns>The instrument's isHidden state.</returns>
     public bool f_GetIsHiddenState ()
     {
         return m_isHidden;
     }
 
     /// <summary>
-    /// Use to set the instrument's isHiden state.
+    /// Use to set the instrument's isHidden state.
     /// </summary>
     /// <param name="state">State to be assigned</param>
     public void f_SetIsHiddenState (bool state)
